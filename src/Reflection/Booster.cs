@@ -23,7 +23,7 @@ namespace CallaRix.Reflection
         public void Dump()
         {
             // Logs only types with a factory, one per line; types with setters alone are left out.
-            _FactoryDict.ToList().Select(x => x.Key.ToString()).JoinByCRLF().go(Mini.Info);
+            _FactoryDict.Select(x => x.Key.ToString()).JoinByCRLF().go(Mini.Info);
         }
 
         public void MarkTypesAsSealed(IEnumerable<Type> types)
